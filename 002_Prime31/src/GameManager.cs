@@ -278,11 +278,12 @@ public class GameManager : MonoBehaviour
 		}
 
 		// The tweet count is per calendar day. A new day resets both the in-memory count and the
-		// saved one.
+		// saved one, and stamps the day.
 		if (!PSGameUtils.IsSameDay(PSGameUtils.StringToDateTime(ES2.Load<string>(DataManager.filename + "?tag=lastLoginDay")), false))
 		{
 			tweetNum = 0;
 			data.SaveLocal(0, "?tag=TweetToday");
+			data.SaveLocal(DateTime.Now, "?tag=lastLoginDay");
 		}
 		else
 		{
@@ -463,7 +464,7 @@ public class GameManager : MonoBehaviour
 
 	public void ShowTJVideoAd()
 	{
-		twListener.SendMessage( Localization.Get("TextLoadingVideo"));
+		twListener.SendTweetMessage( Localization.Get("TextLoadingVideo"));
 		bread.HidePVBtn();
 		Prime31.Tapjoy.requestPlacement("video_ad");
 	}

@@ -21,7 +21,7 @@ public class Loading : MonoBehaviour {
 	public UILabel invokeLoadLabel;
 	
 	private bool isLoading;
-	private string filename = "DATA_KAOPAN";
+	private static string filename = DataManager.filename;
 	
     private void Start(){
 		
@@ -87,7 +87,7 @@ public class Loading : MonoBehaviour {
 		}
 	}
 	
-	public void InitLocalData(){
+	public static void InitLocalData(){
 		Debug.Log("InitLocalData");
 		//キャラクターのロック
 		bool[] charaLock;

@@ -18,11 +18,11 @@ public class PopUpLoad : MonoBehaviour {
 	private void SetMessage(bool isNetworkError){
 		
 		if( isNetworkError ){
-			messageLabel.text = Localization.Get("Tittle_NoNetwork");
-			tittleLabel.text = Localization.Get("Message_NoNetwork");
+			messageLabel.text = Localization.Get("Message_NoNetwork");
+			tittleLabel.text = Localization.Get("Tittle_NoNetwork");
 		}else{
-			messageLabel.text = Localization.Get("Tittle_LoginFailled");
-			tittleLabel.text = Localization.Get("Message_LoginFailled");
+			messageLabel.text = Localization.Get("Message_LoginFailled");
+			tittleLabel.text = Localization.Get("Tittle_LoginFailled");
 		}
 	}
 	

@@ -77,7 +77,7 @@ public class PopUpMenu : MonoBehaviour {
 	/// For coin and ruby purchases itemSpriteName holds the amount. For subitems it holds a
 	/// resource name under SubItems/.
 	/// </summary>
-	public void ShowYesNo(YesNoType type, string itemSpriteName, string kakaku){	
+	public void ShowYesNo(YesNoType type, string itemSpriteName, string kakaku = ""){	
 		AudioController.Play("popup_show");
 		//最初のメニューにリセット
 		
@@ -297,11 +297,11 @@ public class PopUpMenu : MonoBehaviour {
 		case PopUpType.info_noCoin:
 			OBJ_Current = OBJ_Info;
 			info_tittle.text = Localization.Get("TittleNoCoin");
-			info_message.text = Localization.Get("MessageNoRuby");
+			info_message.text = Localization.Get("MessageNoCoin");
 			break;
 		case PopUpType.info_noRuby:
 			OBJ_Current = OBJ_Info;
-			info_message.text = Localization.Get("MessageNoCoin");
+			info_message.text = Localization.Get("MessageNoRuby");
 			info_tittle.text = Localization.Get("TitleNoRuby");
 			break;
 		case PopUpType.info_errorLoadingData:

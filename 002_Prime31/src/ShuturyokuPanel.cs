@@ -435,15 +435,7 @@ public class ShuturyokuPanel : MonoBehaviour
 	/// </summary>
 	public int[] StringToIntArray(string num)
 	{
-		char[] delimiterChars = { ';' };
-
-		string[] prices_ondo = num.Split(delimiterChars);
-		int[] result = new int[prices_ondo.Length];
-		for (int i = 0; i < prices_ondo.Length; i++)
-		{
-			result[i] = System.Convert.ToInt32(prices_ondo[i]);
-		}
-		return result;
+		return PSGameUtils.StringToIntArray(num);
 	}
 
 	/// <summary>

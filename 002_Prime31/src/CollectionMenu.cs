@@ -4,7 +4,7 @@ using UnityEngine;
 /// Collection page. Unlock flags are laid out page by page, with pageContentNum entries per page,
 /// so flag i sits on page i / pageContentNum.
 /// </summary>
-public class ShopMenu : MonoBehaviour
+public class CollectionMenu : MonoBehaviour
 {
 	public GameManager manager;
 	public PopUpMenu popup;
@@ -16,11 +16,26 @@ public class ShopMenu : MonoBehaviour
 	public void OnTapItem(int num)
 	{
 		Debug.Log("ColletionMenu OnTAp");	
+		popup.ShowPopUp(PopUpType.chara_desc, num);
 	}
 	
-	bool[] charaUnlockedFlags;
+	public bool[] charaUnlockedFlags;
 	
 	private int pageNum;
+	
+	/// <summary>
+	/// Opens the book, rebuilt from the saved unlock flags.
+	/// </summary>
+	public void Show ()
+	{
+		NGUITools.SetActive (gameObject, true);
+		InitData ();
+	}
+	
+	public void Hide ()
+	{
+		NGUITools.SetActive (gameObject, false);
+	}
 	
 	public void InitData ()
 	{

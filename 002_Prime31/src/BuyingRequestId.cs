@@ -1,0 +1,8 @@
+public enum BuyingRequestId
+{
+	mahou,
+	coin,
+	ruby,
+	doubleUp,
+	item,
+}

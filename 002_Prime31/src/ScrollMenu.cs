@@ -1,0 +1,5 @@
+public enum ScrollMenu
+{
+	COLLECTION,
+	ITEM,
+}

@@ -1,0 +1,14 @@
+public enum YesNoType
+{
+	buyCoin,
+	buyRuby,
+	buyMachine,
+	buyItem,
+	tweet,
+	doubleCoin,
+	mahou,
+	start,
+	title,
+	stamp,
+	button,
+}
