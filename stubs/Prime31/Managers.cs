@@ -21,10 +21,33 @@ namespace Prime31
 		}
 	}
 
+	/// <summary>
+	/// A post is answered after half a second of network time, with success unless a failure
+	/// ("requestDidFail") was sent for it first.
+	/// </summary>
 	public class TwitterManager : MonoBehaviour
 	{
 		public static event Action<object> requestDidFinishEvent;
 		public static event Action<string> requestDidFailEvent;
+
+		private string pending;
+		private float answerAt;
+
+		internal void Post(string status)
+		{
+			pending = status;
+			answerAt = Time.unscaledTime + 0.5f;
+		}
+
+		void Update()
+		{
+			if (pending != null && Time.unscaledTime >= answerAt)
+			{
+				string status = pending;
+				pending = null;
+				SendMessage("requestDidFinish", status);
+			}
+		}
 
 		public void requestDidFinish(string response)
 		{
@@ -36,6 +59,7 @@ namespace Prime31
 
 		public void requestDidFail(string error)
 		{
+			pending = null;
 			if (requestDidFailEvent != null)
 			{
 				requestDidFailEvent(error);

@@ -1,6 +1,7 @@
 // Stand-ins for the Prime31 plug-ins (Twitter, Tapjoy, Google billing, Android notifications and
 // review prompt). Twitter, Tapjoy and billing are servers and the rest a device, none of which is
-// here: each call logs and answers as DESIGN says through its manager's message.
+// here: each call logs and answers through its manager's message (a post succeeds, Tapjoy's
+// placements are ready at once, a purchase is never paid).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,13 +17,13 @@ namespace Prime31
 		public static void postStatusUpdate(string status)
 		{
 			Debug.Log("Tweet posted: " + status);
-			Managers.Get<TwitterManager>().SendMessage("requestDidFinish", status);
+			Managers.Get<TwitterManager>().Post(status);
 		}
 
 		public static void postStatusUpdate(string status, byte[] image)
 		{
 			Debug.Log("Tweet posted with a " + image.Length + "-byte image: " + status);
-			Managers.Get<TwitterManager>().SendMessage("requestDidFinish", status);
+			Managers.Get<TwitterManager>().Post(status);
 		}
 	}
 

@@ -28,7 +28,10 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset();
 		Engine.Log = Console.Out;
-		Directory.Delete(dir, true);
+		if (Directory.Exists(dir))
+		{
+			Directory.Delete(dir, true);
+		}
 	}
 
 	/// <summary>Starts on the title and goes to the main screen, through the intro on a first launch.</summary>

@@ -1,0 +1,144 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BakeTests : GameTest
+{
+	private static int BreadsOnTray()
+	{
+		return Get<BreadManager>().breads.Count(b => b.gameObject.activeSelf);
+	}
+
+	/// <summary>A launch where the first bake is behind, so the bake button asks for magic.</summary>
+	private void LaunchAfterFirstBake(int rubies, int tweetsToday)
+	{
+		Launch();
+		Save(true, "isFirstBaked");
+		Save(rubies, "totalRubies");
+		Save(tweetsToday, "TweetToday");
+		Relaunch();
+		Do("send GameManager StartBakeBtn");
+		Run(1.1f);
+	}
+
+	[Fact]
+	public void FirstBakeCountsDownTenSecondsAndFillsTheTray()
+	{
+		Launch();
+		Do("send GameManager StartBakeBtn");
+		Assert.False(Shown("GameManager/firstBakeBtn"));
+
+		Run(2.5f);
+		Assert.Equal("Last:0min8 sec", Get<TimeManager>().timeLft.text);
+
+		Run(10f);
+		Assert.Equal("ALL DONE!", Game.doneEffect.label.text);
+		Assert.True(Shown("GameManager/doneEffect"));
+		Assert.Equal(4, Game.kaishu.kaishuNum);
+		Assert.Equal(4, BreadsOnTray());
+		Assert.True(Game.isShukakuMode);
+		Assert.False(Saved<bool>("isBaking"));
+		Assert.True(Saved<bool>("isShukakuEnabled"));
+	}
+
+	[Fact]
+	public void WithFewRubiesMagicIsDisabledAndNoTweetBakesTwentyMinutes()
+	{
+		LaunchAfterFirstBake(1, 0);
+		Assert.True(Shown("PopUpMenu/OBJ_Mahou"));
+		Assert.False(Game.menu.animBtnYes.GetComponent<UIButton>().enabled);
+
+		Do("send PopUpMenu OnNo");
+		Run(1.1f);
+		Assert.True(Shown("PopUpMenu/OBJ_Tweet"));
+
+		Do("send PopUpMenu OnNo");
+		Run(2.1f);
+		Assert.Equal(1200f, Saved<float>("bakingTime"));
+		Assert.StartsWith("Last:19min", Get<TimeManager>().timeLft.text);
+	}
+
+	[Fact]
+	public void MagicSpendsTwoRubiesAndPlaysThreeSecondsBeforeTheTweetQuestion()
+	{
+		LaunchAfterFirstBake(5, 0);
+		Assert.True(Game.menu.animBtnYes.GetComponent<UIButton>().enabled);
+
+		Do("send PopUpMenu OnYes");
+		Run(1.1f);
+		Assert.Equal(3, Saved<int>("totalRubies"));
+		Assert.Equal(3, Game.totalRubies);
+		Assert.True(Game.mahouParticle.isPlaying);
+		Assert.False(Shown("PopUpMenu/OBJ_Tweet"));
+
+		Run(3f);
+		Assert.False(Game.mahouParticle.isPlaying);
+		Assert.True(Shown("PopUpMenu/OBJ_Tweet"));
+	}
+
+	[Fact]
+	public void FromTheFourthTweetOfTheDayTheBakeStartsWithoutAsking()
+	{
+		LaunchAfterFirstBake(0, 4);
+		Do("send PopUpMenu OnNo");
+		Run(1.1f);
+
+		Assert.False(Shown("PopUpMenu/OBJ_Tweet"));
+		Assert.True(Saved<bool>("isBaking"));
+		Assert.Equal(1200f, Saved<float>("bakingTime"));
+	}
+
+	[Fact]
+	public void PauseSchedulesTheNotificationAndResumeCancelsIt()
+	{
+		Launch();
+		Do("send GameManager StartBakeBtn");
+		Run(3.1f);
+
+		Do("pause");
+		float left = Saved<float>("lastTimeToBake");
+		Assert.InRange(left, 7f, 8f);
+		Assert.Equal(new long[] { Mathf.FloorToInt(left) }, Prime31Notifications());
+
+		Do("resume");
+		Assert.Empty(Prime31Notifications());
+		Assert.True(Get<TimeManager>().isBaking);
+	}
+
+	private static long[] Prime31Notifications()
+	{
+		return EtceteraAndroid.pendingNotifications.ToArray();
+	}
+
+	[Fact]
+	public void RelaunchResumesTheCountdownFromTheSave()
+	{
+		Launch();
+		Do("send GameManager StartBakeBtn");
+		Run(3.1f);
+		Relaunch();
+
+		Assert.True(Get<TimeManager>().isBaking);
+		Assert.Equal("Last:0min7 sec", Get<TimeManager>().timeLft.text);
+		Run(9f);
+		Assert.Equal(4, BreadsOnTray());
+	}
+
+	[Fact]
+	public void RelaunchAfterTheTimeRanOutTakesTheBreadOutReadyToHarvest()
+	{
+		Launch();
+		Do("send GameManager StartBakeBtn");
+		Run(3.1f);
+		Engine.Quit();
+		Save(PSGameUtils.DateTimeToString(DateTime.Now.AddHours(-1)), "lastBakingEndTime");
+
+		Launch();
+		Assert.False(Get<TimeManager>().isBaking);
+		Run(1.5f);
+		Assert.Equal(4, BreadsOnTray());
+		Assert.True(Game.isShukakuMode);
+		Assert.True(Saved<bool>("isShukakuEnabled"));
+	}
+}

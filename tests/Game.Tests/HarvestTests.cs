@@ -1,0 +1,158 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HarvestTests : GameTest
+{
+	private static int BreadsOnTray()
+	{
+		return Get<BreadManager>().breads.Count(b => b.gameObject.activeSelf && !b.isDropped);
+	}
+
+	private static void ShakeAll()
+	{
+		Do("drag MyDragDropItem 300 0");
+		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem 2000 0");
+		Run(1f);
+	}
+
+	[Fact]
+	public void ShakingDropsTheBreadsForCoinsAndTheFirstHarvestShowsTheMachineTutorial()
+	{
+		Launch();
+		FirstBake();
+		Assert.DoesNotContain(true, Saved<bool[]>("data_isRare"));
+
+		Do("drag MyDragDropItem 300 0");
+		Run(1f);
+		Assert.Contains(Game.totalCoins, Game.coinReward_Normal);
+		Assert.Equal(Game.totalCoins, Saved<int>("totalCoins"));
+		Assert.Equal(Game.totalCoins.ToString(), Game.coinLabel.text);
+
+		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem 2000 0");
+		Run(1f);
+		Assert.InRange(Game.totalCoins, 4 * 90, 4 * 110);
+		Assert.Equal(Game.totalCoins, Saved<int>("totalCoins"));
+		Assert.False(Game.isShukakuMode);
+		Assert.False(Saved<bool>("isShukakuEnabled"));
+		Assert.True(Saved<bool>("isShukakued"));
+		Assert.True(Saved<bool>("isFirstBaked"));
+		Assert.True(Shown("BreadManager/bakeBtn"));
+
+		Run(1.1f);
+		TotorPanel tutor = Get<TotorPanel>();
+		Assert.Equal("Upgrade the oven to bake more breads.", tutor.message.text);
+		for (int step = 1; step <= 3; step++)
+		{
+			Do("send TotorPanel Hide");
+			Assert.Equal(Localization.Get("Tutor_" + step), tutor.message.text);
+		}
+		Do("send TotorPanel Hide");
+		Run(1.1f);
+		Assert.False(Shown("TotorPanel"));
+	}
+
+	[Fact]
+	public void OutsideHarvestModeADragDoesNothing()
+	{
+		Launch();
+		Do("drag MyDragDropItem 300 0");
+		Assert.Equal(0f, Game.dragDrop.moveAmount);
+	}
+
+	[Theory]
+	[InlineData(1, new[] { 3, 1, 0 })]
+	[InlineData(3, new[] { 7, 5, 1, 0 })]
+	public void DropsComeInStepsThatGrowWithTheOven(int ovenLevel, int[] leftAfterEachShake)
+	{
+		Launch();
+		Save(ovenLevel, "machinelevelOVEN");
+		Relaunch();
+		FirstBake();
+
+		int[] moves = { 300, -300, 1000, 100 };
+		for (int i = 0; i < leftAfterEachShake.Length; i++)
+		{
+			Do("drag MyDragDropItem " + moves[i] + " 0");
+			Assert.Equal(leftAfterEachShake[i], BreadsOnTray());
+		}
+	}
+
+	[Theory]
+	[InlineData("no", 0)]
+	[InlineData("won", 2)]
+	[InlineData("lost", 3)]
+	public void ARareIsUnlockedRevealedAndPaidAfterTheDoubleUp(string doubleUp, int diceSeed)
+	{
+		Launch();
+		QuickBake(true);
+		Do("drag MyDragDropItem 300 0");
+		Run(1f);
+
+		DropBread rare = Get<BreadManager>().breads.First(b => b.isKaishued);
+		Assert.True(Shown("ShowRareManager"));
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Saved<bool[]>("charaUnlocked")[rare.id]);
+		Assert.Equal("2%", Game.collectionpercentLabel.text);
+
+		Run(7.5f);
+		Assert.True(Shown("PopUpMenu/OBJ_Double"));
+		int multiple = 1;
+		if (doubleUp == "no")
+		{
+			Do("send PopUpMenu OnNo");
+			Run(1.1f);
+		}
+		else
+		{
+			Do("send PopUpMenu OnYes");
+			Run(1.1f);
+			UnityEngine.Random.InitState(diceSeed);
+			Do("send TweetPanel OnPost");
+			Run(2.5f);
+			DiceManager dice = Get<DiceManager>();
+			int sum = int.Parse(dice.dice1.spriteName.Substring(4)) + int.Parse(dice.dice2.spriteName.Substring(4));
+			Assert.Equal(doubleUp == "won", sum % 2 == 0);
+			Assert.Equal(doubleUp == "lost", Shown("GameManager/missed"));
+			multiple = doubleUp == "won" ? 2 : 1;
+			Do("send DoubleUp OnTapped");
+		}
+		Do("send ShowRareManager OnTapped");
+
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(Game.coinReward[rare.id] * multiple, Game.totalCoins);
+		Assert.Equal(Game.totalCoins, Saved<int>("totalCoins"));
+		Assert.True(Shown("GameManager/rareBread"));
+	}
+
+	[Fact]
+	public void AHarvestInProgressComesBackWithoutTheBreadsCollected()
+	{
+		Launch();
+		FirstBake();
+		Do("drag MyDragDropItem 300 0");
+		Run(1f);
+
+		Relaunch();
+		Assert.True(Game.isShukakuMode);
+		Assert.Equal(3, BreadsOnTray());
+	}
+
+	[Fact]
+	public void AHarvestWithEveryCharacterUnlockedEndsTheGame()
+	{
+		Launch();
+		FirstBake();
+		ShakeAll();
+		Do("pick GameManager/debugPop 全コンプ");
+		QuickBake(false);
+		ShakeAll();
+		Run(1.1f);
+
+		Assert.True(Shown("EndingEffect"));
+		Assert.Equal("You collected every bread friend!", Get<EndingEffect>().message.text);
+		Assert.False(ADGUnitySDK.isBannerShown);
+	}
+}
