@@ -1,7 +1,6 @@
 // Replacement for the Easy Save 2 plug-in: values saved under paths "FILE?tag=TAG" are kept in
 // one JSON file per FILE under Application.persistentDataPath. Loading a tag that was never saved
 // gives the type's default.
-using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 using System.Text.Json.Nodes;

@@ -125,11 +125,6 @@ namespace UnityEngine
 	{
 		private string playing;
 
-		public bool isPlaying
-		{
-			get { return playing != null; }
-		}
-
 		public bool Play()
 		{
 			return Play("default");

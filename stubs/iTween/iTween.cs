@@ -12,7 +12,6 @@ public class iTween : MonoBehaviour
 		linear,
 		easeInQuad,
 		easeOutQuad,
-		easeInOutQuad,
 	}
 
 	private Hashtable args;
@@ -132,8 +131,6 @@ public class iTween : MonoBehaviour
 				return t * t;
 			case EaseType.easeOutQuad:
 				return t * (2f - t);
-			case EaseType.easeInOutQuad:
-				return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
 			default:
 				return t;
 		}
