@@ -219,7 +219,7 @@ namespace UnityEngine
 		{
 			if (!Live(owner))
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
 			Routine r = new Routine { owner = owner, body = body };

@@ -99,16 +99,11 @@ public class BakeTests : GameTest
 		Do("pause");
 		float left = Saved<float>("lastTimeToBake");
 		Assert.InRange(left, 7f, 8f);
-		Assert.Equal(new long[] { Mathf.FloorToInt(left) }, Prime31Notifications());
+		Assert.Equal(new long[] { Mathf.FloorToInt(left) }, EtceteraAndroid.pendingNotifications);
 
 		Do("resume");
-		Assert.Empty(Prime31Notifications());
+		Assert.Empty(EtceteraAndroid.pendingNotifications);
 		Assert.True(Get<TimeManager>().isBaking);
-	}
-
-	private static long[] Prime31Notifications()
-	{
-		return EtceteraAndroid.pendingNotifications.ToArray();
 	}
 
 	[Fact]
