@@ -77,7 +77,7 @@ public class BreadManager : MonoBehaviour
 		game.data.SaveLocal(true, "?tag=isShukakuEnabled");
 		game.data.SaveLocal(false, "?tag=isShukakued", true);
 
-		OnBakingCompleteFukugen();
+		SetTray(isActive, isRare, breadNum, breadNames, new bool[breads.Length]);
 		game.SetShukakuMode(true);
 	}
 
@@ -91,7 +91,11 @@ public class BreadManager : MonoBehaviour
 		int[] breadNum = ES2.LoadArray<int>(DataManager.filename + "?tag=data_breadNum");
 		string[] breadNames = ES2.LoadArray<string>(DataManager.filename + "?tag=data_breadNames");
 		bool[] isKaishued = ES2.LoadArray<bool>(DataManager.filename + "?tag=data_isKaishued");
+		SetTray(isActive, isRare, breadNum, breadNames, isKaishued);
+	}
 
+	private void SetTray(bool[] isActive, bool[] isRare, int[] breadNum, string[] breadNames, bool[] isKaishued)
+	{
 		for (int i = 0; i < breads.Length; i++)
 		{
 			if (isActive[i] && !isKaishued[i])
