@@ -122,8 +122,25 @@ public static class Scenes
 			Pack(shop, shop.rubyPage, rubies, string.Empty);
 		}
 
+		// The machine panel's two layouts, which it shows one at a time: the oven's parts and the other machines' parts.
+		ShuturyokuPanel panel = (ShuturyokuPanel)singles[typeof(ShuturyokuPanel)];
+		foreach (string part in new[] { "tittleLavel_oven", "machineBtn_oven", "levelUp_Sprite_Oven", "NextObjOven", "machiePriceTag_Oven", "currentOven", "tittleLable_2" })
+		{
+			GameObject.Find("ShuturyokuPanel/" + part).transform.parent = panel.OvenOBJ.transform;
+		}
+		foreach (string part in new[] { "tittleLavel", "subItems", "subItemButtons", "subItemsAlreadyBuyed", "priceTags", "subItemsHatena", "machineBtn", "levelUp_Sprite", "NextObjMachine", "machiePriceTag", "tittleLable_1", "currentMachine" })
+		{
+			GameObject.Find("ShuturyokuPanel/" + part).transform.parent = panel.OthersOBJ.transform;
+		}
+		panel.machinePriceLabel_Oven.transform.parent = panel.machiePriceTag_Oven.transform;
+		panel.machinePriceLabel.transform.parent = panel.machiePriceTag.transform;
+		for (int i = 0; i < panel.priceLabel.Length; i++)
+		{
+			panel.priceLabel[i].transform.parent = panel.priceTags[i].transform;
+		}
+
 		GameManager manager = (GameManager)game;
-		((ShuturyokuPanel)singles[typeof(ShuturyokuPanel)]).addBtns = new[] { manager.plusCoinBtn, manager.plusRubyBtn };
+		panel.addBtns = new[] { manager.plusCoinBtn, manager.plusRubyBtn };
 		manager.debugPop.onChange.Add(new EventDelegate(manager, "OnSelectionChange"));
 		TweetPanel tweet = (TweetPanel)singles[typeof(TweetPanel)];
 		tweet.input.onSubmit.Add(new EventDelegate(tweet, "OnEnter"));
