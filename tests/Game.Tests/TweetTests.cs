@@ -21,7 +21,7 @@ public class TweetTests : GameTest
 		Run(1f);
 
 		Assert.Contains("-byte image: Hello" + panel.promoTextBeforURL, log.ToString());
-		Assert.Empty(Directory.GetFiles(dir, "kaopan*.png"));
+		Assert.Empty(Directory.GetFiles(dir, "*.png"));
 		Assert.Equal("Tweeted", Game.menu.info_tittle.text);
 		Assert.Equal(1, Saved<int>("TweetToday"));
 		Assert.Equal(1, Game.tweetNum);
