@@ -60,12 +60,11 @@ public static class Commands
 		{
 			case "send":
 				string[] call = (rest ?? string.Empty).Split(new[] { ' ' }, 2);
-				if (!Engine.HasMethod(go, call[0]))
+				if (!Engine.SendMessage(go, call[0], call.Length > 1 ? Value(call[1]) : null))
 				{
 					Console.WriteLine(name + " has no method " + call[0]);
 					return false;
 				}
-				go.SendMessage(call[0], call.Length > 1 ? Value(call[1]) : null);
 				return true;
 			case "drag":
 			case "release":

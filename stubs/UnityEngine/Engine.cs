@@ -334,7 +334,7 @@ namespace UnityEngine
 		/// Unity's SendMessage: every script on the object that has the method, public or private,
 		/// gets the call. False when none has it.
 		/// </summary>
-		internal static bool SendMessage(GameObject go, string method, object value)
+		public static bool SendMessage(GameObject go, string method, object value)
 		{
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
@@ -346,18 +346,6 @@ namespace UnityEngine
 				}
 			}
 			return received;
-		}
-
-		public static bool HasMethod(GameObject go, string method)
-		{
-			foreach (Component c in go.components)
-			{
-				if (c is MonoBehaviour && Find(c.GetType(), method).Length > 0)
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		/// <summary>

@@ -63,12 +63,12 @@ public class iTween : MonoBehaviour
 		tween.args = args;
 		tween.isMove = isMove;
 		tween.tweenName = args["name"] as string;
-		tween.fromPosition = Local(args) ? target.transform.localPosition : target.transform.position;
+		tween.fromPosition = Flag(args, "islocal") ? target.transform.localPosition : target.transform.position;
 	}
 
-	private static bool Local(Hashtable args)
+	private static bool Flag(Hashtable args, string key)
 	{
-		return args.ContainsKey("islocal") && (bool)args["islocal"];
+		return args.ContainsKey(key) && (bool)args[key];
 	}
 
 	private float Number(string key, float fallback)
@@ -89,7 +89,7 @@ public class iTween : MonoBehaviour
 
 	private void Update()
 	{
-		bool unscaled = args.ContainsKey("ignoretimescale") && (bool)args["ignoretimescale"];
+		bool unscaled = Flag(args, "ignoretimescale");
 		if (!started)
 		{
 			started = true;
@@ -102,7 +102,7 @@ public class iTween : MonoBehaviour
 		if (isMove)
 		{
 			Vector3 p = Vector3.Lerp(fromPosition, (Vector3)args["position"], eased);
-			if (Local(args))
+			if (Flag(args, "islocal"))
 			{
 				transform.localPosition = p;
 			}
