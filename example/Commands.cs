@@ -1,16 +1,22 @@
 // What a touch or the operating system would deliver, one command a line:
-//   send OBJECT METHOD [ARG]   a tap: Unity's SendMessage (ARG int, float, true/false or text)
-//   drag OBJECT DX DY          a drag, release OBJECT its end (only where the collider is on)
+//   send OBJECT METHOD [ARG]   Unity's SendMessage to a shown object (ARG int, float, true/false
+//                              or text); a tap on a button is "send BUTTON OnClick"
+//   drag OBJECT DX DY          a drag (a touch pressed first), release OBJECT its end (only where
+//                              the collider is on)
 //   type OBJECT TEXT           text typed into an input and submitted
 //   pick OBJECT ITEM           an item chosen in a popup list
-//   key NAME, wait SECONDS, pause, resume, screen, quit
+//   key NAME, wait SECONDS, pause, resume (no frame runs in between), screen, quit
 // OBJECT is a name or an "a/b" path.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
 public static class Commands
 {
+	/// <summary>Objects touched and not yet released.</summary>
+	private static readonly HashSet<GameObject> pressed = new HashSet<GameObject>();
+
 	/// <summary>Runs one command; false when it asks to quit.</summary>
 	public static bool Run(string line)
 	{
@@ -37,12 +43,19 @@ public static class Commands
 			case "key":
 				Engine.PressKey(words[1]);
 				break;
-			default:
+			case "send":
+			case "drag":
+			case "release":
+			case "type":
+			case "pick":
 				if (!Act(words[0], words.Length > 1 ? words[1] : string.Empty, rest))
 				{
 					return true;
 				}
 				break;
+			default:
+				Console.WriteLine("Unknown command " + words[0]);
+				return true;
 		}
 		Engine.Frame();
 		return true;
@@ -59,6 +72,11 @@ public static class Commands
 		switch (command)
 		{
 			case "send":
+				if (!go.activeInHierarchy)
+				{
+					Console.WriteLine(name + " is not shown");
+					return false;
+				}
 				string[] call = (rest ?? string.Empty).Split(new[] { ' ' }, 2);
 				if (!Engine.SendMessage(go, call[0], call.Length > 1 ? Value(call[1]) : null))
 				{
@@ -75,23 +93,26 @@ public static class Commands
 				}
 				if (command == "drag")
 				{
+					if (pressed.Add(go))
+					{
+						go.SendMessage("OnPress", true);
+					}
 					string[] d = rest.Split(' ');
 					go.SendMessage("OnDrag", new Vector2(float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture)));
 				}
 				else
 				{
+					pressed.Remove(go);
 					go.SendMessage("OnPress", false);
 				}
 				return true;
 			case "type":
 				go.GetComponent<UIInput>().Submit(rest ?? string.Empty);
 				return true;
-			case "pick":
+			default:
 				go.GetComponent<UIPopupList>().value = rest;
 				return true;
 		}
-		Console.WriteLine("Unknown command " + command);
-		return false;
 	}
 
 	private static object Value(string text)

@@ -75,6 +75,8 @@ public static class Scenes
 	private static void BuildTitle()
 	{
 		Build(new[] { typeof(Loading) });
+		// The title's opening plays for a second, then its animation event shows the start label.
+		((Loading)singles[typeof(Loading)]).Invoke("EnableBtn", 1f);
 	}
 
 	private static void BuildMain()
@@ -85,14 +87,15 @@ public static class Scenes
 		ScrollPageManager scroll = (ScrollPageManager)singles[typeof(ScrollPageManager)];
 		scroll.transform.parent = collection.transform;
 
-		// The collection's 8 pages of 6 characters: items named 1 to 48, each tapped through its detector.
+		// The collection's 8 pages of 6 characters under the centring grid: items named 1 to 48, each
+		// tapped through its detector.
 		scroll.centerOn = scroll.center;
 		scroll.center.onFinished = scroll.SetCurrentPage;
 		scroll.pageTranses = new Transform[8];
 		((CollectionMenu)collection).pageContent = new ContentAsigner[8];
 		for (int page = 0; page < 8; page++)
 		{
-			GameObject pageObj = Child(scroll.gameObject, scroll.pageNames[page]);
+			GameObject pageObj = Child(scroll.center.gameObject, scroll.pageNames[page]);
 			ContentAsigner content = pageObj.AddComponent<ContentAsigner>();
 			content.tittleLabels = new UILabel[6];
 			content.charaSprites = new UISprite[6];
@@ -132,19 +135,39 @@ public static class Scenes
 		{
 			GameObject.Find("ShuturyokuPanel/" + part).transform.parent = panel.OthersOBJ.transform;
 		}
-		panel.machinePriceLabel_Oven.transform.parent = panel.machiePriceTag_Oven.transform;
-		panel.machinePriceLabel.transform.parent = panel.machiePriceTag.transform;
+		Under(panel.machiePriceTag_Oven, panel.machinePriceLabel_Oven);
+		Under(panel.machiePriceTag, panel.machinePriceLabel);
 		for (int i = 0; i < panel.priceLabel.Length; i++)
 		{
-			panel.priceLabel[i].transform.parent = panel.priceTags[i].transform;
+			Under(panel.priceTags[i], panel.priceLabel[i]);
 		}
 
+		// What each popup shows sits under the holder that PopUpMenu shows for it; its yes and no
+		// buttons are wired to its answers.
+		PopUpMenu popup = (PopUpMenu)singles[typeof(PopUpMenu)];
+		Under(popup.OBJ_BuyCoin, popup.coinRubySprite, popup.coinRubyLabel_messgae, popup.coinRubyLable_Num);
+		Under(popup.OBJ_BuyItem, popup.itemSprite, popup.itemKakaku, popup.itemKoukaLable);
+		Under(popup.OBJ_Chara, popup.nameLabel, popup.discLabel, popup.discSprite);
+		Under(popup.OBJ_Info, popup.info_tittle, popup.info_message);
+		popup.animBtnYes.GetComponent<UIButton>().onClick.Add(new EventDelegate(popup, "OnYes"));
+		popup.animBtnNo.GetComponent<UIButton>().onClick.Add(new EventDelegate(popup, "OnNo"));
+
 		GameManager manager = (GameManager)game;
+		Under(manager.rareBread, manager.rareSprite);
+		Under(manager.timeManager.sliderOBJ, manager.timeManager.timeLft);
 		panel.addBtns = new[] { manager.plusCoinBtn, manager.plusRubyBtn };
 		manager.debugPop.onChange.Add(new EventDelegate(manager, "OnSelectionChange"));
 		TweetPanel tweet = (TweetPanel)singles[typeof(TweetPanel)];
 		tweet.input.onSubmit.Add(new EventDelegate(tweet, "OnEnter"));
 		singles[typeof(MyDragDropItem)].gameObject.AddComponent<Collider>();
+	}
+
+	private static void Under(GameObject holder, params Component[] parts)
+	{
+		foreach (Component part in parts)
+		{
+			part.transform.parent = holder.transform;
+		}
 	}
 
 	private static void Pack(BuyCoin shop, GameObject page, string amount, string price)

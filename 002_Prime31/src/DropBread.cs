@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -47,6 +48,19 @@ public class DropBread : MonoBehaviour
 
 	void OnLanded()
 	{
+		StartCoroutine(Land());
+	}
+
+	/// <summary>
+	/// A rare's reveal stops the game (timeScale 0). A bread that lands meanwhile waits for it to
+	/// close, so that each bread reaches the basket in its turn.
+	/// </summary>
+	private IEnumerator Land()
+	{
+		while (Time.timeScale == 0f)
+		{
+			yield return null;
+		}
 		trigger.Kaishu(this);
 	}
 }

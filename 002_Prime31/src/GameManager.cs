@@ -441,7 +441,7 @@ public class GameManager : MonoBehaviour
 			dropNum = 1;
 			// On restoring harvest mode, the saved drag distance is reloaded and the drop step
 			// starts over at 1.
-			moveAmount = ES2.Load<float>(DataManager.filename + "?tag=moveAmount");
+			dragDrop.moveAmount = ES2.Load<float>(DataManager.filename + "?tag=moveAmount");
 
 			bread.OnBakingCompleteFukugen();
 			SetShukakuMode(true);
@@ -902,7 +902,7 @@ public class GameManager : MonoBehaviour
 			dragDrop.EnableCollider(false);
 			bread.InitBreads();
 			dropNum = 1;
-			moveAmount = 0;
+			dragDrop.moveAmount = 0;
 		}
 	}
 

@@ -10,7 +10,8 @@ public class KaishuTrigger : MonoBehaviour
 	public ShowRareManager rare;
 
 	/// <summary>
-	/// Unlock flags of the 48 characters, loaded by GameManager.Start.
+	/// Unlock flags of the 48 characters, loaded by GameManager.Start and again before each rare,
+	/// since the debug menu unlocks in the save only.
 	/// </summary>
 	public bool[] gettedBread;
 
@@ -33,6 +34,7 @@ public class KaishuTrigger : MonoBehaviour
 
 		if (bread.isRare)
 		{
+			gettedBread = ES2.LoadArray<bool>(DataManager.filename + "?tag=charaUnlocked");
 			if (!gettedBread[bread.id])
 			{
 				gettedBread[bread.id] = true;

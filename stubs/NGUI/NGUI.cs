@@ -33,7 +33,7 @@ public class UIWidget : MonoBehaviour, IShown
 	{
 		get
 		{
-			string shown = Shown;
+			string shown = enabled ? Shown : null;
 			return shown != null && color.r == 0f && color.g == 0f && color.b == 0f ? shown + " (black)" : shown;
 		}
 	}
@@ -88,8 +88,23 @@ public class UIButtonColor : MonoBehaviour
 	}
 }
 
-public class UIButton : UIButtonColor
+/// <summary>A tap (the OnClick message) runs onClick while the button is enabled.</summary>
+public class UIButton : UIButtonColor, IShown
 {
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	void OnClick()
+	{
+		if (enabled)
+		{
+			EventDelegate.Execute(onClick);
+		}
+	}
+
+	string IShown.Shown
+	{
+		get { return enabled ? null : "(disabled)"; }
+	}
 }
 
 /// <summary>Cycles a sprite's frames while enabled; there are no frames to draw here.</summary>
@@ -167,6 +182,18 @@ public class UICenterOnChild : MonoBehaviour
 {
 	public string currentClosest = string.Empty;
 	public Action onFinished;
+
+	/// <summary>
+	/// Enabled, it recentres on the nearest child. Nothing scrolls here, so that is the first child
+	/// the first time and the same one after.
+	/// </summary>
+	void Start()
+	{
+		if (transform.children.Count > 0)
+		{
+			CenterOn(transform.children[0]);
+		}
+	}
 
 	public void CenterOn(Transform target)
 	{

@@ -12,7 +12,8 @@ using System.Text;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Something on screen that shows a text, sprite or texture (the NGUI widgets).
+	/// Something on screen that shows a text, sprite or texture (the NGUI widgets), or a mark
+	/// (a disabled button); null or empty while it shows nothing.
 	/// </summary>
 	internal interface IShown
 	{
@@ -32,6 +33,7 @@ namespace UnityEngine
 		private static string pendingScene;
 		private static AsyncOperation pendingLoad;
 		private static int frame;
+		private static bool paused;
 
 		/// <summary>Where Debug writes; the console unless a test swaps it.</summary>
 		public static TextWriter Log = Console.Out;
@@ -92,6 +94,7 @@ namespace UnityEngine
 			Unload();
 			ActiveScene = null;
 			pendingScene = null;
+			paused = false;
 			Time.timeScale = 1f;
 			Time.Restart();
 			Input.Clear();
@@ -105,8 +108,10 @@ namespace UnityEngine
 			Unload();
 		}
 
+		/// <summary>The app goes to the background or comes back; no frame runs in between.</summary>
 		public static void Pause(bool isPause)
 		{
+			paused = isPause;
 			Broadcast("OnApplicationPause", isPause);
 		}
 
@@ -115,8 +120,17 @@ namespace UnityEngine
 			Input.Press(key);
 		}
 
+		/// <summary>
+		/// Runs the frames of that many seconds; while paused none runs, and the seconds pass on the
+		/// system clock alone.
+		/// </summary>
 		public static void Run(float seconds)
 		{
+			if (paused)
+			{
+				System.Threading.Thread.Sleep((int)(seconds * 1000f));
+				return;
+			}
 			int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
 			for (int i = 0; i < frames; i++)
 			{
@@ -126,6 +140,10 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			if (paused)
+			{
+				return;
+			}
 			frame++;
 			Time.Advance(FrameTime);
 
@@ -332,10 +350,14 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Unity's SendMessage: every script on the object that has the method, public or private,
-		/// gets the call. False when none has it.
+		/// gets the call; an object that is not active gets none. False when none has it.
 		/// </summary>
 		public static bool SendMessage(GameObject go, string method, object value)
 		{
+			if (!go.activeInHierarchy)
+			{
+				return false;
+			}
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
 			{
@@ -481,7 +503,7 @@ namespace UnityEngine
 			foreach (Component c in go.components)
 			{
 				IShown s = c as IShown;
-				if (s != null && ((Behaviour)c).enabled && !string.IsNullOrEmpty(s.Shown))
+				if (s != null && !string.IsNullOrEmpty(s.Shown))
 				{
 					shown.Add(s.Shown);
 				}

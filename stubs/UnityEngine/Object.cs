@@ -194,12 +194,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the named method, public or private, on every script of this object, as Unity
-		/// does; logs an error when none has it.
+		/// Calls the named method, public or private, on every script of this active object, as
+		/// Unity does; logs an error when none has it.
 		/// </summary>
 		public void SendMessage(string methodName, object value)
 		{
-			if (!Engine.SendMessage(this, methodName, value))
+			if (!Engine.SendMessage(this, methodName, value) && activeInHierarchy)
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			}

@@ -47,14 +47,16 @@ public class BakeTests : GameTest
 	{
 		LaunchAfterFirstBake(1, 0);
 		Assert.True(Shown("PopUpMenu/OBJ_Mahou"));
-		Assert.False(Game.menu.animBtnYes.GetComponent<UIButton>().enabled);
+		Answer(true);
+		Assert.Contains("PopUpMenu/animBtnYes: animBtnYes | (disabled)\n", Engine.Screen());
+		Assert.True(Shown("PopUpMenu/OBJ_Mahou"));
+		Assert.Equal(1, Saved<int>("totalRubies"));
 
-		Do("send PopUpMenu OnNo");
-		Run(1.1f);
+		Answer(false);
 		Assert.True(Shown("PopUpMenu/OBJ_Tweet"));
 
-		Do("send PopUpMenu OnNo");
-		Run(2.1f);
+		Answer(false);
+		Run(1f);
 		Assert.Equal(1200f, Saved<float>("bakingTime"));
 		Assert.StartsWith("Last:19min", Get<TimeManager>().timeLft.text);
 	}
@@ -63,10 +65,7 @@ public class BakeTests : GameTest
 	public void MagicSpendsTwoRubiesAndPlaysThreeSecondsBeforeTheTweetQuestion()
 	{
 		LaunchAfterFirstBake(5, 0);
-		Assert.True(Game.menu.animBtnYes.GetComponent<UIButton>().enabled);
-
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(true);
 		Assert.Equal(3, Saved<int>("totalRubies"));
 		Assert.Equal(3, Game.totalRubies);
 		Assert.True(Game.mahouParticle.isPlaying);
@@ -81,8 +80,7 @@ public class BakeTests : GameTest
 	public void FromTheFourthTweetOfTheDayTheBakeStartsWithoutAsking()
 	{
 		LaunchAfterFirstBake(0, 4);
-		Do("send PopUpMenu OnNo");
-		Run(1.1f);
+		Answer(false);
 
 		Assert.False(Shown("PopUpMenu/OBJ_Tweet"));
 		Assert.True(Saved<bool>("isBaking"));
@@ -101,9 +99,13 @@ public class BakeTests : GameTest
 		Assert.InRange(left, 7f, 8f);
 		Assert.Equal(new long[] { Mathf.FloorToInt(left) }, EtceteraAndroid.pendingNotifications);
 
+		Do("wait 1");
+		Assert.Contains("Last:0min" + Mathf.FloorToInt(left) + " sec", Engine.Screen());
+
 		Do("resume");
 		Assert.Empty(EtceteraAndroid.pendingNotifications);
 		Assert.True(Get<TimeManager>().isBaking);
+		Assert.Contains("Last:0min" + (Mathf.FloorToInt(left) - 1) + " sec", Engine.Screen());
 	}
 
 	[Fact]

@@ -59,8 +59,9 @@ public class ComponentTests : GameTest
 	public void TheLoadPopupShowsItsErrorAndCloses(bool isNetworkError, string title, string message)
 	{
 		Launch();
-		Do("send PopUpLoad ShowPopUp " + isNetworkError.ToString().ToLowerInvariant());
 		PopUpLoad popup = Get<PopUpLoad>();
+		popup.ShowPopUp(isNetworkError);
+		Run(1.1f);
 		Assert.Equal(title, popup.tittleLabel.text);
 		Assert.Equal(message, popup.messageLabel.text);
 

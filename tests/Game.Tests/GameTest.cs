@@ -38,7 +38,7 @@ public abstract class GameTest : IDisposable
 	protected void Launch()
 	{
 		Engine.LoadScene("Title");
-		Engine.Frame();
+		Run(1f);
 		Do("send Loading StartLoad");
 		if (Engine.ActiveScene == "Title")
 		{
@@ -88,6 +88,14 @@ public abstract class GameTest : IDisposable
 	{
 		GameObject go = Engine.Find(path);
 		return go != null && go.activeInHierarchy;
+	}
+
+	/// <summary>Taps yes or no once the popup's buttons are in, and lets it close.</summary>
+	protected static void Answer(bool yes)
+	{
+		Run(1.1f);
+		Do(yes ? "send PopUpMenu/animBtnYes OnClick" : "send PopUpMenu/animBtnNo OnClick");
+		Run(1.1f);
 	}
 
 	/// <summary>A first bake of 10 s, taken out of the oven and ready to harvest.</summary>

@@ -17,6 +17,15 @@ public class HarvestTests : GameTest
 		Run(1f);
 	}
 
+	/// <summary>Waits out a rare's reveal, declines its double-up and taps it closed.</summary>
+	private static void CloseReveal()
+	{
+		Run(7.5f);
+		Answer(false);
+		Do("send ShowRareManager OnTapped");
+		Run(1f);
+	}
+
 	[Fact]
 	public void ShakingDropsTheBreadsForCoinsAndTheFirstHarvestShowsTheMachineTutorial()
 	{
@@ -102,13 +111,11 @@ public class HarvestTests : GameTest
 		int multiple = 1;
 		if (doubleUp == "no")
 		{
-			Do("send PopUpMenu OnNo");
-			Run(1.1f);
+			Answer(false);
 		}
 		else
 		{
-			Do("send PopUpMenu OnYes");
-			Run(1.1f);
+			Answer(true);
 			UnityEngine.Random.InitState(diceSeed);
 			Do("send TweetPanel OnPost");
 			Run(2.5f);
@@ -120,6 +127,7 @@ public class HarvestTests : GameTest
 			Do("send DoubleUp OnTapped");
 		}
 		Do("send ShowRareManager OnTapped");
+		Do("send ShowRareManager OnTapped");
 
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(Game.coinReward[rare.id] * multiple, Game.totalCoins);
@@ -128,7 +136,32 @@ public class HarvestTests : GameTest
 	}
 
 	[Fact]
-	public void AHarvestInProgressComesBackWithoutTheBreadsCollected()
+	public void TwoRaresLandingTogetherAreEachRevealedAndPaid()
+	{
+		Launch();
+		QuickBake(true);
+		Do("drag MyDragDropItem 300 0");
+		Run(1f);
+		CloseReveal();
+		int coins = Game.totalCoins;
+
+		DropBread[] before = Get<BreadManager>().breads.Where(b => b.isDropped).ToArray();
+		Do("drag MyDragDropItem -300 0");
+		DropBread[] two = Get<BreadManager>().breads.Where(b => b.isDropped && !before.Contains(b)).ToArray();
+		Assert.Equal(2, two.Length);
+		Run(1f);
+		Assert.Equal(1, two.Count(b => b.isKaishued));
+		CloseReveal();
+		Assert.True(Shown("ShowRareManager"));
+		Assert.All(two, b => Assert.True(b.isKaishued));
+		CloseReveal();
+
+		Assert.Equal(coins + Game.coinReward[two[0].id] + Game.coinReward[two[1].id], Game.totalCoins);
+		Assert.All(two, b => Assert.True(Saved<bool[]>("charaUnlocked")[b.id]));
+	}
+
+	[Fact]
+	public void AHarvestInProgressComesBackWithoutTheBreadsCollectedAndItsDragDistance()
 	{
 		Launch();
 		FirstBake();
@@ -137,6 +170,18 @@ public class HarvestTests : GameTest
 
 		Relaunch();
 		Assert.True(Game.isShukakuMode);
+		Assert.Equal(3, BreadsOnTray());
+		Assert.Equal(300f, Game.dragDrop.moveAmount);
+
+		// The harvest ends with the second step, without the drop-all; the next one counts its
+		// drag from zero, so its first drag drops one bread and a small second one none.
+		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem 300 0");
+		Run(1f);
+		QuickBake(false);
+		Do("drag MyDragDropItem 50 0");
+		Assert.Equal(3, BreadsOnTray());
+		Do("drag MyDragDropItem 50 0");
 		Assert.Equal(3, BreadsOnTray());
 	}
 
@@ -147,8 +192,16 @@ public class HarvestTests : GameTest
 		FirstBake();
 		ShakeAll();
 		Do("pick GameManager/debugPop 全コンプ");
-		QuickBake(false);
-		ShakeAll();
+		QuickBake(true);
+		foreach (int move in new[] { 300, -300, 2000 })
+		{
+			Do("drag MyDragDropItem " + move + " 0");
+			Run(1f);
+			while (Shown("ShowRareManager"))
+			{
+				CloseReveal();
+			}
+		}
 		Run(1.1f);
 
 		Assert.True(Shown("EndingEffect"));

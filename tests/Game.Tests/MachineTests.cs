@@ -14,8 +14,7 @@ public class MachineTests : GameTest
 	{
 		Do("send GameManager OnTapOven");
 		Do("send ShuturyokuPanel OnBuyMachine");
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(true);
 	}
 
 	[Fact]
@@ -31,8 +30,7 @@ public class MachineTests : GameTest
 		Do("send ShuturyokuPanel OnBuyMachine");
 		Assert.True(Shown("PopUpMenu/OBJ_BuyItem"));
 		Assert.Equal("500", Game.menu.itemKakaku.text);
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(true);
 
 		Assert.Equal(2, Saved<int>("machinelevelOVEN"));
 		Assert.Equal(99500, Saved<int>("totalCoins"));
@@ -43,6 +41,7 @@ public class MachineTests : GameTest
 		Run(1.1f);
 		Assert.False(Shown("ShuturyokuPanel"));
 		Assert.Equal("Items", Game.menu.info_tittle.text);
+		Assert.DoesNotContain("itemKakaku", UnityEngine.Engine.Screen());
 	}
 
 	[Fact]
@@ -92,8 +91,7 @@ public class MachineTests : GameTest
 		Do("send ShuturyokuPanel/subItemButtons/1 OnBuy");
 		Assert.False(Shown("PopUpMenu"));
 		Do("send ShuturyokuPanel/subItemButtons/0 OnBuy");
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(true);
 
 		Assert.True(Saved<bool[]>("subItemEnabledONDO")[0]);
 		Assert.True(panel.subItemsAlreadyBuyed[0].activeSelf);

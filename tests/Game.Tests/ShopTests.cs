@@ -18,8 +18,8 @@ public class ShopTests : GameTest
 
 		Do("send 1000 OnTapBtn_Coin");
 		Assert.Equal("×1000", Game.menu.coinRubyLable_Num.text);
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(true);
+		Run(1f);
 
 		Assert.Equal(40, Saved<int>("totalRubies"));
 		Assert.Equal(1000, Saved<int>("totalCoins"));
@@ -45,8 +45,7 @@ public class ShopTests : GameTest
 		LaunchWithRubies(0);
 		Do("send GameManager OnBuyRuby");
 		Do("send rubyPage/8 OnTapBtn_Ruby");
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(true);
 
 		Assert.Contains("Purchase asked: ruby_8", log.ToString());
 		Assert.Equal("Purchase failed", Game.menu.info_tittle.text);
@@ -63,8 +62,7 @@ public class ShopTests : GameTest
 		{
 			Do("send GameManager OnBuyRuby");
 			Do("send rubyPage/8 OnTapBtn_Ruby");
-			Do("send PopUpMenu OnYes");
-			Run(1.1f);
+			Answer(true);
 		}
 		finally
 		{

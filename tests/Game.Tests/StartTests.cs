@@ -10,9 +10,13 @@ public class StartTests : GameTest
 	{
 		Engine.LoadScene("Title");
 		Engine.Frame();
+		Assert.False(Shown("Loading/startLabel"));
+		Run(1f);
+		Assert.True(Shown("Loading/startLabel"));
 		Do("send Loading StartLoad");
 
 		Assert.Equal("Title", Engine.ActiveScene);
+		Assert.False(Shown("Loading/startLabel"));
 		bool[] charaUnlocked = Saved<bool[]>("charaUnlocked");
 		Assert.Equal(48, charaUnlocked.Length);
 		Assert.DoesNotContain(true, charaUnlocked);

@@ -35,10 +35,8 @@ public class TweetTests : GameTest
 		Relaunch();
 		Do("send GameManager StartBakeBtn");
 		Run(1.1f);
-		Do("send PopUpMenu OnNo");
-		Run(1.1f);
-		Do("send PopUpMenu OnYes");
-		Run(1.1f);
+		Answer(false);
+		Answer(true);
 	}
 
 	[Theory]
