@@ -72,15 +72,10 @@ public static class Commands
 		switch (command)
 		{
 			case "send":
-				if (!go.activeInHierarchy)
-				{
-					Console.WriteLine(name + " is not shown");
-					return false;
-				}
 				string[] call = (rest ?? string.Empty).Split(new[] { ' ' }, 2);
 				if (!Engine.SendMessage(go, call[0], call.Length > 1 ? Value(call[1]) : null))
 				{
-					Console.WriteLine(name + " has no method " + call[0]);
+					Console.WriteLine(go.activeInHierarchy ? name + " has no method " + call[0] : name + " is not shown");
 					return false;
 				}
 				return true;
