@@ -18,7 +18,7 @@ public class BuyCoin : MonoBehaviour
 	private int coinNum;
 	private int rubyNum;
 
-	void Start()
+	void OnEnable()
 	{
 		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
 		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;

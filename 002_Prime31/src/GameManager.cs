@@ -543,8 +543,8 @@ public class GameManager : MonoBehaviour
 		{
 			filePath = "Shuturyoku/";
 			StartCoroutine(LoadAsyncTextureCoroutine(filePath + "item_watt" + string.Format("{0:D2}", levelShuturyoku - 1), wattTextures, 0));
-			// Only this load passes isFinal, so the machine sprites are assigned when this request
-			// completes. Each slot-0 texture is read from its array at that moment.
+			// Only this load passes isFinal, so the machine sprites are assigned once this request
+			// and the ones before it complete. Each slot-0 texture is read from its array then.
 			StartCoroutine(LoadAsyncTextureCoroutine(filePath + "item_watt" + string.Format("{0:D2}", levelShuturyoku), wattTextures, 1, true));
 		}
 		else
@@ -562,6 +562,8 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
+	private int loadingTextures;
+
 	/// <summary>
 	/// Loads one texture asynchronously from Resources into textures[slot]. A missing asset leaves
 	/// a null in that slot.
@@ -569,6 +571,7 @@ public class GameManager : MonoBehaviour
 	public System.Collections.IEnumerator LoadAsyncTextureCoroutine(string filePath, Texture2D[] textures, int slot, bool isFinal = false)
 	{
 		ResourceRequest resReq = Resources.LoadAsync<Texture2D>(filePath);
+		loadingTextures++;
 
 		//Wait until the Asset is Loaded
 		while (!resReq.isDone)
@@ -578,9 +581,14 @@ public class GameManager : MonoBehaviour
 
 		//Put resource into data Buffer
 		textures[slot] = resReq.asset as Texture2D;
+		loadingTextures--;
 
 		if (isFinal)
 		{
+			while (loadingTextures > 0)
+			{
+				yield return 0;
+			}
 			Debug.LogWarning("AffectAklTextures");
 			// The machine and tray sprites show slot 0 of each array.
 			machineSprite[0].mainTexture = trayTextures[0];
@@ -1280,7 +1288,10 @@ public class GameManager : MonoBehaviour
 			Prime31.TwitterAndroid.postStatusUpdate(message, bytes);
 		}
 
-		DestroyObject(texture);
+		if (!isTextureFromFile)
+		{
+			DestroyObject(texture);
+		}
 
 		if (string.Empty != filepath)
 		{

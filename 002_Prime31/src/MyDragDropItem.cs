@@ -24,8 +24,8 @@ public class MyDragDropItem : UIDragDropItem{
 			this.gameObject.collider.enabled = false;
 			return ;	
 		}
-		moveAmount += Mathf.Abs(delta.x - lastVec.x);
-		moveAmount += Mathf.Abs(delta.y - lastVec.y);
+		moveAmount += Mathf.Abs(delta.x);
+		moveAmount += Mathf.Abs(delta.y);
 		manager.OnMoveBreadContainer(moveAmount);
 		lastVec = delta;
 	}

@@ -92,9 +92,9 @@ public class PopUpMenu : MonoBehaviour {
 		case YesNoType.buyCoin: 
 			// An amount not listed here keeps whichever sprite was set last.
 			if(itemSpriteName.Equals("1000")){
-				coinRubySprite.spriteName = "item_ruby05 ";
+				coinRubySprite.spriteName = "item_ruby05";
 			}else if(itemSpriteName.Equals("5000")){
-				coinRubySprite.spriteName = "item_ruby06 ";
+				coinRubySprite.spriteName = "item_ruby06";
 			}else if(itemSpriteName.Equals("10000")){
 				coinRubySprite.spriteName = "item_ruby07";
 			}else if(itemSpriteName.Equals("15000")){
@@ -492,9 +492,12 @@ public class PopUpMenu : MonoBehaviour {
 		
 		bgTween.PlayReverse();
 		
-		// Chosen by the same popupType test as in OnPositioned: chara_desc uses the No and Tweet
-		// buttons, other popups the single button.
-		if( popupType == PopUpType.chara_desc ){
+		// Chosen by the same tests as in OnPositioned: a yes/no popup uses Yes and No, chara_desc
+		// the No and Tweet buttons, other popups the single button.
+		if( isYesNo == true ){
+			animBtnYes.Hide();
+			animBtnNo.Hide();
+		}else if( popupType == PopUpType.chara_desc ){
 			animBtnNo.Hide();
 			AnimBtnTweet.Hide();
 		}else{

@@ -45,11 +45,11 @@ public class ScrollPageManager : MonoBehaviour
 	
 	private void CheckButton(){
 		
-		// The last-page test comes first, so with a single page next is hidden and prev is shown.
+		// The last-page test comes first, so with a single page next is hidden and prev is not shown.
 		if(pageNum == pageTranses.Length-1){
 			NGUITools.SetActive(nextButton,false);
 			
-			if(prevButton.activeSelf==false){
+			if(prevButton.activeSelf==false && pageNum > 0){
 				NGUITools.SetActive(prevButton,true);
 			}
 		}else if(pageNum == 0){

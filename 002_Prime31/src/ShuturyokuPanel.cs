@@ -271,6 +271,7 @@ public class ShuturyokuPanel : MonoBehaviour
 			}
 			else
 			{
+				NGUITools.SetActive(machiePriceTag, true);
 				this.machinePriceLabel.text = this.prices[levelNum - 1].ToString();
 			}
 			for (int i = 0; i < this.priceLabel.Length; i++)
@@ -613,7 +614,6 @@ public class ShuturyokuPanel : MonoBehaviour
 				this.SetContents();
 
 				manager.UpdateMachineSprite();
-				this.Hide(false);
 
 			}
 			else

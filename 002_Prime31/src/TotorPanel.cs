@@ -25,6 +25,7 @@ public class TotorPanel : MonoBehaviour
 	private int num;
 	public void Show ()
 	{
+		NGUITools.SetActive (btns[num], false);
 		num = 0;
 		SetText(num);
 		AudioController.Play ("popup_show");

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop (not a Unity name): the host program registers
-// scene builders, runs fixed frames (Awake/Start, Update, invokes, coroutines, end of frame, scene
-// switch, in Unity's order), passes key presses and pause/quit on, and reads back what the screen
-// shows as text.
+// scene builders, runs fixed frames (Awake/OnEnable/Start, Update, invokes, coroutines, end of
+// frame, scene switch, in Unity's order), passes key presses and pause/quit on, and reads back
+// what the screen shows as text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -154,6 +154,10 @@ namespace UnityEngine
 				{
 					b.engineAwoken = true;
 					Invoke(b, "Awake", null);
+					if (b.enabled)
+					{
+						Invoke(b, "OnEnable", null);
+					}
 				}
 			}
 			foreach (MonoBehaviour b in snapshot)
@@ -286,6 +290,29 @@ namespace UnityEngine
 			go.transform.parent = null;
 			go.destroyed = true;
 			objects.Remove(go);
+		}
+
+		/// <summary>
+		/// OnEnable or OnDisable to the awoken behaviours of an object shown or hidden, and of the
+		/// children that it shows or hides with it.
+		/// </summary>
+		internal static void Activate(GameObject go, bool on)
+		{
+			foreach (Component c in go.components.ToArray())
+			{
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b != null && b.engineAwoken && b.enabled)
+				{
+					Invoke(b, on ? "OnEnable" : "OnDisable", null);
+				}
+			}
+			foreach (Transform child in go.transform.children.ToArray())
+			{
+				if (child.gameObject.activeSelf)
+				{
+					Activate(child.gameObject, on);
+				}
+			}
 		}
 
 		internal static void DestroyComponent(Component c)

@@ -107,7 +107,12 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			bool was = activeInHierarchy;
 			active = value;
+			if (was != activeInHierarchy)
+			{
+				Engine.Activate(this, !was);
+			}
 		}
 
 		private void Attach(Component c)

@@ -12,7 +12,7 @@ public class HarvestTests : GameTest
 	private static void ShakeAll()
 	{
 		Do("drag MyDragDropItem 300 0");
-		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem -400 0");
 		Do("drag MyDragDropItem 2000 0");
 		Run(1f);
 	}
@@ -39,7 +39,7 @@ public class HarvestTests : GameTest
 		Assert.Equal(Game.totalCoins, Saved<int>("totalCoins"));
 		Assert.Equal(Game.totalCoins.ToString(), Game.coinLabel.text);
 
-		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem -400 0");
 		Do("drag MyDragDropItem 2000 0");
 		Run(1f);
 		Assert.InRange(Game.totalCoins, 4 * 90, 4 * 110);
@@ -81,7 +81,7 @@ public class HarvestTests : GameTest
 		Relaunch();
 		FirstBake();
 
-		int[] moves = { 300, -300, 1000, 100 };
+		int[] moves = { 300, -400, 1400, 400 };
 		for (int i = 0; i < leftAfterEachShake.Length; i++)
 		{
 			Do("drag MyDragDropItem " + moves[i] + " 0");
@@ -146,7 +146,7 @@ public class HarvestTests : GameTest
 		int coins = Game.totalCoins;
 
 		DropBread[] before = Get<BreadManager>().breads.Where(b => b.isDropped).ToArray();
-		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem -400 0");
 		DropBread[] two = Get<BreadManager>().breads.Where(b => b.isDropped && !before.Contains(b)).ToArray();
 		Assert.Equal(2, two.Length);
 		Run(1f);
@@ -175,11 +175,11 @@ public class HarvestTests : GameTest
 
 		// The harvest ends with the second step, without the drop-all; the next one counts its
 		// drag from zero, so its first drag drops one bread and a small second one none.
-		Do("drag MyDragDropItem -300 0");
+		Do("drag MyDragDropItem -400 0");
 		Do("drag MyDragDropItem 300 0");
 		Run(1f);
 		QuickBake(false);
-		Do("drag MyDragDropItem 50 0");
+		Do("drag MyDragDropItem 250 0");
 		Assert.Equal(3, BreadsOnTray());
 		Do("drag MyDragDropItem 50 0");
 		Assert.Equal(3, BreadsOnTray());
@@ -193,7 +193,7 @@ public class HarvestTests : GameTest
 		ShakeAll();
 		Do("pick GameManager/debugPop 全コンプ");
 		QuickBake(true);
-		foreach (int move in new[] { 300, -300, 2000 })
+		foreach (int move in new[] { 300, -400, 2000 })
 		{
 			Do("drag MyDragDropItem " + move + " 0");
 			Run(1f);

@@ -41,6 +41,7 @@ public class MachineTests : GameTest
 		Run(1.1f);
 		Assert.False(Shown("ShuturyokuPanel"));
 		Assert.Equal("Items", Game.menu.info_tittle.text);
+		Assert.False(Shown("PopUpMenu/animBtnYes"));
 		Assert.DoesNotContain("itemKakaku", UnityEngine.Engine.Screen());
 	}
 
@@ -75,6 +76,23 @@ public class MachineTests : GameTest
 		ShuturyokuPanel panel = Get<ShuturyokuPanel>();
 		Assert.Equal(ovenLevel == 12, panel.tittleLavel_oven.text == "MAX");
 		Assert.Equal(ovenLevel != 12, panel.machiePriceTag_Oven.activeSelf);
+	}
+
+	[Fact]
+	public void AfterAMaxedMachineTheNextOneShowsItsPrice()
+	{
+		Launch();
+		Save(13, "machinelevelONDO");
+		Relaunch();
+		Do("send GameManager OnTapOndo");
+		ShuturyokuPanel panel = Get<ShuturyokuPanel>();
+		Assert.False(panel.machiePriceTag.activeSelf);
+		Do("send ShuturyokuPanel HideNormal");
+		Run(1.1f);
+
+		Do("send GameManager OnTapSekigaisen");
+		Assert.True(Shown("ShuturyokuPanel/OthersOBJ/machiePriceTag"));
+		Assert.Equal("300", panel.machinePriceLabel.text);
 	}
 
 	[Fact]

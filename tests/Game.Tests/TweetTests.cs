@@ -25,6 +25,11 @@ public class TweetTests : GameTest
 		Assert.Equal("Tweeted", Game.menu.info_tittle.text);
 		Assert.Equal(1, Saved<int>("TweetToday"));
 		Assert.Equal(1, Game.tweetNum);
+
+		Do("send GameManager OnTweetBtn");
+		Do("send TweetPanel OnPost");
+		Run(1f);
+		Assert.Equal(2, log.ToString().Split("-byte image: ").Length - 1);
 	}
 
 	/// <summary>A later bake, magic declined, at the tweet question.</summary>
@@ -92,6 +97,9 @@ public class TweetTests : GameTest
 		Assert.False(Shown("BreadManager/pvBtn"));
 		Assert.Contains("contentDidAppearEvent: video_ad", log.ToString());
 
+		UnityEngine.GameObject listener = Get<Prime31.TapjoyEventListener>().gameObject;
+		listener.SetActive(false);
+		listener.SetActive(true);
 		Do("send TapjoyManager currencyEarned 50");
 		Assert.Equal(50, Game.totalCoins);
 		Assert.Equal(50, Saved<int>("totalCoins"));

@@ -10,7 +10,7 @@ namespace Prime31
 	/// </summary>
 	public class TapjoyEventListener : MonoBehaviour
 	{
-		void Start()
+		void OnEnable()
 		{
 			// Listen to all events
 			TapjoyManager.tapjoyInitCompletedEvent += tapjoyInitCompletedEvent;

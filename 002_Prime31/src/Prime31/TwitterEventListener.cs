@@ -29,7 +29,7 @@ namespace Prime31
 
 		private TweetType tweetType;
 
-		void Start()
+		void OnEnable()
 		{
 			TwitterManager.requestDidFinishEvent += requestDidFinishEvent;
 			TwitterManager.requestDidFailEvent += requestDidFailEvent;
