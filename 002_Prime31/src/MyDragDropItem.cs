@@ -10,7 +10,6 @@ public class MyDragDropItem : UIDragDropItem{
 	public GameManager manager;
 	public float moveAmount;
 	public Vector3 defaultPos;
-	private Vector3 lastVec = Vector3.zero;
 	
 	protected override void OnDragDropMove(Vector3 delta){
 		OnMove(delta);
@@ -27,7 +26,6 @@ public class MyDragDropItem : UIDragDropItem{
 		moveAmount += Mathf.Abs(delta.x);
 		moveAmount += Mathf.Abs(delta.y);
 		manager.OnMoveBreadContainer(moveAmount);
-		lastVec = delta;
 	}
 	
 	public void EnableCollider(bool isOn){
@@ -37,7 +35,6 @@ public class MyDragDropItem : UIDragDropItem{
 		
 	protected override void OnDragDropRelease(GameObject surface){
 		transform.localPosition = defaultPos;
-		lastVec = this.transform.position;
 		base.OnDragDropRelease(surface);
 	}
 }
