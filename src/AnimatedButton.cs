@@ -20,10 +20,10 @@ public class AnimatedButton : MonoBehaviour {
 		btn = this.gameObject.GetComponent<UIButton>();
 		if(isEnable){
 			btn.SetState(UIButtonColor.State.Normal , true);
-			btn.GetComponent<UIButton>().enabled = isEnable;
+			btn.enabled = isEnable;
 		}else{
 			btn.SetState(UIButtonColor.State.Disabled , true);
-			btn.GetComponent<UIButton>().enabled = isEnable;
+			btn.enabled = isEnable;
 		}
 	}
 }

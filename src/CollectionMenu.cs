@@ -89,11 +89,9 @@ public class CollectionMenu : MonoBehaviour
 		}
 		
 		
-		int pageNum = 0;
-		int x = 0;
-		// This is integer division already. For example, num 14 gives page 2, slot 2.
-		x = Mathf.FloorToInt (num / pageContentNum);
-		pageNum = num - x * pageContentNum;
+		// For example, num 14 gives page 2, slot 2.
+		int x = num / pageContentNum;
+		int pageNum = num - x * pageContentNum;
 		
 		Debug.Log("SetTirtle" + name);
 
@@ -104,10 +102,8 @@ public class CollectionMenu : MonoBehaviour
 	
 	private void SetSprite (int num, bool isOpened)
 	{
-		int pageNum = 0;
-		int x = 0;
-		x = Mathf.FloorToInt (num / pageContentNum);
-		pageNum = num - x * pageContentNum;
+		int x = num / pageContentNum;
+		int pageNum = num - x * pageContentNum;
 
 		pageContent[x].SetCharaSprite(pageNum,isOpened);	
 	}

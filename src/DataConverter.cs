@@ -9,7 +9,6 @@ public static class DataConverter
 	public static string BoolArrayToString(bool[] num)
 	{
 		string s = string.Empty;
-		string[] numArray = new string[num.Length];
 		for(int i = 0; i < num.Length; i++)
 		{	
 			if(i == 0)
@@ -47,12 +46,11 @@ public static class DataConverter
 		char[] numChar = num.ToCharArray();
 		bool[] tfAray = new bool[numChar.Length];
 
-		char aao = '1';
 		for(int i = 0; i < tfAray.Length; i++)
 		{
 			tfAray[i] = false;
 
-			if(numChar[i] == aao)
+			if(numChar[i] == '1')
 			{
 				tfAray[i] = true;
 			}

@@ -97,8 +97,8 @@ public class DiceManager : MonoBehaviour
 
 		// The integer Range excludes its upper bound, giving 1 to 6 to match the dice1 to dice6
 		// sprites.
-		int rand1=(int)Random.Range(1,7);
-		int rand2=(int)Random.Range(1,7);
+		int rand1=Random.Range(1,7);
+		int rand2=Random.Range(1,7);
 
 		dice1.spriteName="dice"+rand1;
 		dice2.spriteName="dice"+rand2;

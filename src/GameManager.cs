@@ -937,7 +937,7 @@ public class GameManager : MonoBehaviour
 	{
 		// True only while levelOven is 2 or less. These low levels drop bread in three steps (1,
 		// then 2, then all). Higher levels add a fourth step that drops 4.
-		if (levelOven+7 < 10)
+		if (levelOven < 3)
 		{
 			// dropNum is both the step marker and the number of breads RandomDrop gets. With the
 			// default dropAllAmount of 2000, the thresholds are more than 200 and more than 600. A
@@ -1394,12 +1394,6 @@ public class GameManager : MonoBehaviour
 	public void SetCollectionBtn()
 	{
 		bool[] breadUnlocked = ES2.LoadArray<bool>(DataManager.filename + "?tag=charaUnlocked");
-		string logStr = string.Empty;
-		foreach (bool flags in breadUnlocked)
-		{
-			logStr = logStr + " " + flags;
-		}
-
 		int zanAmount = 0;
 
 		for (int i = 0; i < breadUnlocked.Length; i++)
@@ -1410,14 +1404,12 @@ public class GameManager : MonoBehaviour
 			}
 		}
 
-		float percent = 0;
 		// The sprite fills with the remaining share and the label shows the collected share. For
 		// example, 12 of 48 unlocked gives a fill of 0.75 and "25%".
-		percent = (float)zanAmount / (float)breadUnlocked.Length;
+		float percent = (float)zanAmount / breadUnlocked.Length;
 		collectionSprite.fillAmount = 1.0f - percent;
 
-		zanAmount = Mathf.FloorToInt(percent * 100);
-		collectionpercentLabel.text = zanAmount + "%";
+		collectionpercentLabel.text = Mathf.FloorToInt(percent * 100) + "%";
 	}
 
 	public void ShowMachineTutor()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Xml.Serialization;
 /// <summary>
 /// Panel for one machine, chosen by PanelType. It reloads the saved level and sub-item flags each
 /// time it is shown and after each machine upgrade.
