@@ -43,8 +43,8 @@ public class CollectionMenu : MonoBehaviour
 		
 		charaUnlockedFlags = ES2.LoadArray<bool> (DataManager.filename + "?tag=charaUnlocked");
 		string s = string.Empty;
-		foreach (var hoge in charaUnlockedFlags) {
-			s = s + " " + hoge;
+		foreach (var isUnlocked in charaUnlockedFlags) {
+			s = s + " " + isUnlocked;
 		}
 		
 		Debug.Log(s);
@@ -90,22 +90,22 @@ public class CollectionMenu : MonoBehaviour
 		
 		
 		// For example, num 14 gives page 2, slot 2.
-		int x = num / pageContentNum;
-		int pageNum = num - x * pageContentNum;
+		int page = num / pageContentNum;
+		int slot = num - page * pageContentNum;
 		
 		Debug.Log("SetTirtle" + name);
 
 		
-		pageContent[x].SetTittle(pageNum,name);
+		pageContent[page].SetTittle(slot,name);
 		
 	}
 	
 	private void SetSprite (int num, bool isOpened)
 	{
-		int x = num / pageContentNum;
-		int pageNum = num - x * pageContentNum;
+		int page = num / pageContentNum;
+		int slot = num - page * pageContentNum;
 
-		pageContent[x].SetCharaSprite(pageNum,isOpened);	
+		pageContent[page].SetCharaSprite(slot,isOpened);	
 	}
 	
 	public ContentAsigner[] pageContent;
@@ -125,8 +125,8 @@ public class CollectionMenu : MonoBehaviour
 	}
 	private void SetPageContent (int page)
 	{
-		int pageNum = page * pageContentNum;
-		for (int i = pageNum; i < pageNum + pageContentNum; i++) {
+		int firstNum = page * pageContentNum;
+		for (int i = firstNum; i < firstNum + pageContentNum; i++) {
 			SetTittle (i, charaUnlockedFlags [i]);
 			SetSprite (i, charaUnlockedFlags [i]);
 		}

@@ -6,14 +6,14 @@ public static class DataConverter
 	/// One character per flag, '1' or '0'. Example: {true, false, true} gives "101"; an empty array
 	/// gives "".
 	/// </summary>
-	public static string BoolArrayToString(bool[] num)
+	public static string BoolArrayToString(bool[] flags)
 	{
 		string s = string.Empty;
-		for(int i = 0; i < num.Length; i++)
+		for(int i = 0; i < flags.Length; i++)
 		{	
 			if(i == 0)
 			{
-				if(num[i] == true)
+				if(flags[i] == true)
 				{
 					s = "1";
 				}
@@ -24,7 +24,7 @@ public static class DataConverter
 			}
 			else
 			{
-				if(num[i] == true)
+				if(flags[i] == true)
 				{
 					s += "1";
 				}
@@ -41,25 +41,25 @@ public static class DataConverter
 	/// <summary>
 	/// Only '1' maps to true; any other character gives false.
 	/// </summary>
-	public static bool[] StringToBoolArray(string num)
+	public static bool[] StringToBoolArray(string text)
 	{
-		char[] numChar = num.ToCharArray();
-		bool[] tfAray = new bool[numChar.Length];
+		char[] chars = text.ToCharArray();
+		bool[] flags = new bool[chars.Length];
 
-		for(int i = 0; i < tfAray.Length; i++)
+		for(int i = 0; i < flags.Length; i++)
 		{
-			tfAray[i] = false;
+			flags[i] = false;
 
-			if(numChar[i] == '1')
+			if(chars[i] == '1')
 			{
-				tfAray[i] = true;
+				flags[i] = true;
 			}
 			else
 			{
-				tfAray[i] = false;
+				flags[i] = false;
 			}
 		}
 
-		return tfAray;
+		return flags;
 	}
 }

@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour
 	public GameObject firstBakeBtn;
 
 	private bool isDoubleUp;
-	private BuyingRequestId requstId;
+	private BuyingRequestId requestId;
 
 	public string bakeMusicName;
 	public string shopMusicName;
@@ -165,7 +165,7 @@ public class GameManager : MonoBehaviour
 		// the buying state.
 		isBuyingState = false;
 
-		switch (requstId)
+		switch (requestId)
 		{
 			case BuyingRequestId.mahou:
 				if (!isReady)
@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void BuyingRequest(BuyingRequestId request)
 	{
-		this.requstId = request;
+		this.requestId = request;
 
 		isBuyingState = true;
 
@@ -1394,19 +1394,19 @@ public class GameManager : MonoBehaviour
 	public void SetCollectionBtn()
 	{
 		bool[] breadUnlocked = ES2.LoadArray<bool>(DataManager.filename + "?tag=charaUnlocked");
-		int zanAmount = 0;
+		int unlockedNum = 0;
 
 		for (int i = 0; i < breadUnlocked.Length; i++)
 		{
 			if (breadUnlocked[i])
 			{
-				zanAmount++;
+				unlockedNum++;
 			}
 		}
 
 		// The sprite fills with the remaining share and the label shows the collected share. For
 		// example, 12 of 48 unlocked gives a fill of 0.75 and "25%".
-		float percent = (float)zanAmount / breadUnlocked.Length;
+		float percent = (float)unlockedNum / breadUnlocked.Length;
 		collectionSprite.fillAmount = 1.0f - percent;
 
 		collectionpercentLabel.text = Mathf.FloorToInt(percent * 100) + "%";

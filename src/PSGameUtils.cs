@@ -41,15 +41,15 @@ public static class PSGameUtils
 	/// <summary>
 	/// The body of ShuturyokuPanel.StringToIntArray, shared with the rare bonus list.
 	/// </summary>
-	public static int[] StringToIntArray(string num)
+	public static int[] StringToIntArray(string text)
 	{
 		char[] delimiterChars = { ';' };
 
-		string[] prices_ondo = num.Split(delimiterChars);
-		int[] result = new int[prices_ondo.Length];
-		for (int i = 0; i < prices_ondo.Length; i++)
+		string[] items = text.Split(delimiterChars);
+		int[] result = new int[items.Length];
+		for (int i = 0; i < items.Length; i++)
 		{
-			result[i] = System.Convert.ToInt32(prices_ondo[i]);
+			result[i] = System.Convert.ToInt32(items[i]);
 		}
 		return result;
 	}

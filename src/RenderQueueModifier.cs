@@ -34,9 +34,9 @@ public class RenderQueueModifier : MonoBehaviour {
 		}
 	}
 	
-	public void InvokeModify( UIWidget m_target, RenderType m_type ){
-		this.m_target = m_target;
-		this.m_type = m_type;
+	public void InvokeModify( UIWidget target, RenderType type ){
+		this.m_target = target;
+		this.m_type = type;
 		int drawCall = this.m_target.drawCall.renderQueue;
 		drawCall += this.m_type == RenderType.FRONT ? 1 : -1;
 		if(_lastQueue != drawCall){

@@ -9,7 +9,7 @@ public class ShowRareManager : MonoBehaviour
 	public TweenAlpha fader;
 	public Collider faderCollider;
  	private int rareStarNum;
-	private DropBread db;
+	private DropBread bread;
 	
 	private bool isDoubleUpChallenged;
 	
@@ -86,7 +86,7 @@ public class ShowRareManager : MonoBehaviour
 	}
 	
 	
-	public void Show (int num,string name,DropBread db, bool isRare)
+	public void Show (int num,string name,DropBread bread, bool isRare)
 	{
  		Debug.Log("Show ");
 		// The game is paused. OnTapped sets timeScale back to 1 only on the path where no
@@ -110,7 +110,7 @@ public class ShowRareManager : MonoBehaviour
 		
 		
 		
-		this.db = db;
+		this.bread = bread;
 		isDoubleUpChallenged = false;
 		isDoubled = false;
 		
@@ -219,7 +219,7 @@ public class ShowRareManager : MonoBehaviour
 		if (!isDoubleUpChallenged) {
 			Debug.Log("OnTapped not double challenged");
 			Time.timeScale = 1;
-				trigger.CoinEffectRare (db, isDoubled,false);
+				trigger.CoinEffectRare (bread, isDoubled,false);
 		}
 		
 		game.HideGotRare ();

@@ -433,9 +433,9 @@ public class ShuturyokuPanel : MonoBehaviour
 	/// Convert.ToInt32 throws FormatException on any non-numeric piece, including an empty one left
 	/// by a trailing ';'.
 	/// </summary>
-	public int[] StringToIntArray(string num)
+	public int[] StringToIntArray(string text)
 	{
-		return PSGameUtils.StringToIntArray(num);
+		return PSGameUtils.StringToIntArray(text);
 	}
 
 	/// <summary>

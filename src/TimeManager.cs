@@ -70,14 +70,14 @@ public class TimeManager : MonoBehaviour
 
 			// Example: 300 s remaining were saved and the app was closed for 120 s, so 180 s are
 			// left. After 400 s closed the value is negative and the bread counts as over-baked.
-			var num = PSGameUtils.GetKeikaSecondsSinceLast (timeStart);
+			var elapsed = PSGameUtils.GetKeikaSecondsSinceLast (timeStart);
 			
 			isBaking = true;
 			float calculatedTimeToBake = ES2.Load<float> (DataManager.filename + "?tag=lastTimeToBake");
 			// Restored so the slider ratio time / bakingTime matches the bake that was started.
 			bakingTime = ES2.Load<float> (DataManager.filename + "?tag=bakingTime");
 			
-			time = calculatedTimeToBake - num;
+			time = calculatedTimeToBake - elapsed;
 			if (time < 0) {
 				 
 				manager.SetMode(true,false);
@@ -258,11 +258,11 @@ public class TimeManager : MonoBehaviour
 			 		
 				
 				EtceteraAndroid.cancelAllNotifications ();
-				var num = PSGameUtils.GetKeikaSecondsSinceLast (PSGameUtils.StringToDateTime (ES2.Load<string> (DataManager.filename + "?tag=lastBakingEndTime")));
+				var elapsed = PSGameUtils.GetKeikaSecondsSinceLast (PSGameUtils.StringToDateTime (ES2.Load<string> (DataManager.filename + "?tag=lastBakingEndTime")));
 			
  				// Update does not run while paused, so the wall-clock time since the pause save is
  				// taken off here.
- 				time -= num;
+ 				time -= elapsed;
 				if (time < 0) {
 
 					OverBaked ();

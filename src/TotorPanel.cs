@@ -22,12 +22,12 @@ public class TotorPanel : MonoBehaviour
 	/// The step index is used for both locKeys and btns. Steps run from 0 to 3, so each array needs
 	/// at least 4 entries.
 	/// </summary>
-	private int num;
+	private int step;
 	public void Show ()
 	{
-		NGUITools.SetActive (btns[num], false);
-		num = 0;
-		SetText(num);
+		NGUITools.SetActive (btns[step], false);
+		step = 0;
+		SetText(step);
 		AudioController.Play ("popup_show");
 		NGUITools.SetActive (gameObject, true);
 		isOpen = true;
@@ -42,18 +42,18 @@ public class TotorPanel : MonoBehaviour
 
 	 
 	
-	public void SetText (int num){
-		message.text = Localization.Get (locKeys[num]);
+	public void SetText (int step){
+		message.text = Localization.Get (locKeys[step]);
 		
 	}
 
 	public void ShowNext ()
 	{
-		NGUITools.SetActive (btns[num], false);
-		num++;
-		SetText (num);
+		NGUITools.SetActive (btns[step], false);
+		step++;
+		SetText (step);
 		
-		NGUITools.SetActive (btns[num], true);
+		NGUITools.SetActive (btns[step], true);
 		
 		AudioController.Play ("popup_show");
 		
@@ -67,7 +67,7 @@ public class TotorPanel : MonoBehaviour
 	public void OnPositioned ()
 	{
 		if (isOpen) {
-			NGUITools.SetActive (btns[num], true);
+			NGUITools.SetActive (btns[step], true);
  			animBtn.Show ();
 		} else { 
 			bgOBJ.transform.localPosition = Vector3.zero; 
@@ -94,7 +94,7 @@ public class TotorPanel : MonoBehaviour
 	{
 		
 		// Steps 0 to 2 advance. Only step 3 closes the panel.
-		if(num >=3){
+		if(step >=3){
 			AudioController.Play ("btn_cancel");
 			isOpen = false;
 			
