@@ -242,8 +242,7 @@ public static class Scenes
 			}
 			else if (Creatable(t) && f.GetValue(c) == null)
 			{
-				Component single;
-				f.SetValue(c, singles.TryGetValue(t, out single) ? single : Make(t, c.gameObject, f.Name, f.Name));
+				f.SetValue(c, Make(t, c.gameObject, f.Name, f.Name));
 			}
 		}
 	}
